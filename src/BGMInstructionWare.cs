@@ -1,0 +1,28 @@
+using System;
+using Architecture;
+using Background;
+using Commands;
+using UnityEngine;
+
+namespace Dialogue
+{
+    public class BGMInstructionWare : InstructionWareBase
+    {
+        private AudioManager _audioManager;
+
+        public override Type GetVerbHandlingType() => typeof(BGMVerbOption);
+        
+        public override void Run(object typeVerb, string tag)
+        {
+            var verb = typeVerb as BGMVerbOption;
+            // Only "PLAY" (any case) plays; every other mode value maps to the second mode.
+            ChangeBGMMode mode = (ChangeBGMMode)(verb.Mode.EqualsEx("PLAY") ? 0 : 1);
+            Command.Create<BGMChangeCommand>().Supply(verb.Id, mode, verb.TranstitionDurationMS, verb.loop).Execute();
+        }
+
+        public BGMInstructionWare(CommandManager commandManager) : base(commandManager)
+        {
+        }
+
+    }
+}

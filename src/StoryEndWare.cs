@@ -1,0 +1,24 @@
+namespace Dialogue
+{
+    /// <summary>
+    /// Checked first in the ware order, so the end event fires as soon as the story has neither
+    /// lines nor choices.
+    /// </summary>
+    public class StoryEndWare : BaseLineWare
+    {
+        public StoryEndWare(InkBasedDialogueManager basedDialogueManager) : base(basedDialogueManager)
+        {
+        }
+
+        public override bool IsThisWare()
+        {
+            return BasedDialogueManager.IsStoryFinished();
+        }
+
+        public override void Execute()
+        {
+            BasedDialogueManager.StoryEnd?.Invoke();
+            Consumed = true;
+        }
+    }
+}
