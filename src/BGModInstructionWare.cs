@@ -1,4 +1,5 @@
 using System;
+using Architecture;
 using PRIRETRO;
 using UnityEngine;
 using CommandLine;

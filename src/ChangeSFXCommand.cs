@@ -6,7 +6,7 @@ using Zenject;
 namespace Dialogue
 {
     /// <summary>
-    /// Starts or stops a sound effect. Any type other than Start stops the effect.
+    /// Starts or stops a sound effect. Any type other than Play stops the effect.
     /// </summary>
     public class ChangeSFXCommand : Command
     {
@@ -37,7 +37,7 @@ namespace Dialogue
         {
             switch (_type)
             {
-                case ChangeSFXType.Start:
+                case ChangeSFXType.Play:
                 {
                     // Uses the manager's default loop behaviour unless a loop value was given
                     // explicitly.

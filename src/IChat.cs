@@ -11,7 +11,7 @@ namespace Dialogue
         /// Two callbacks: finishedWritingTimer is the one the sentence ware uses to advance in auto
         /// mode.
         /// </summary>
-        UniTask PushSentenceAsync(DialogueSentence dialogueSentence, Action finishedWriting, Action finishedWritingTimer);
+        UniTask PushSentenceAsync(DialogueSentence dialogueSentence, Action finishedWriting = null, Action finishedWritingTimer = null);
         DialogueSentence GetOriginalSentence();
         void HideSentence();
         void PushSpeaker(ICharacter character);

@@ -22,7 +22,7 @@ namespace Dialogue
         {
             var rawInstruction = BasedDialogueManager.CurrentLine;
             // Every ">>>" in the line is removed, not only the leading one.
-            rawInstruction = rawInstruction.Replace(">>>", "");
+            rawInstruction = rawInstruction.Replace(">>>", "").Trim();
             if (Debug.isDebugBuild) Debug.Log("instruction is: " + rawInstruction);
             BasedDialogueManager.InstructionWareCoordinator.ExecuteByTag(rawInstruction);
             BasedDialogueManager.ContinueImmediate();

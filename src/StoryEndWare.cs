@@ -2,7 +2,7 @@ namespace Dialogue
 {
     /// <summary>
     /// Checked first in the ware order, so the end event fires as soon as the story has neither
-    /// lines nor choices.
+    /// lines nor choices, once the last line in hand has been shown.
     /// </summary>
     public class StoryEndWare : BaseLineWare
     {
@@ -12,7 +12,7 @@ namespace Dialogue
 
         public override bool IsThisWare()
         {
-            return BasedDialogueManager.IsStoryFinished();
+            return BasedDialogueManager.IsStoryFinished() && string.IsNullOrEmpty(BasedDialogueManager.CurrentLine);
         }
 
         public override void Execute()

@@ -1,0 +1,8 @@
+namespace CharacterManagement
+{
+    public interface ICharacter
+    {
+        string GetID();
+        string GetName();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Architecture
+{
+    public interface ILogger
+    {
+        void Log(string message);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Architecture
+{
+    public enum ViewState
+    {
+        Opening,
+        Opened,
+        Closing,
+        Closed
+    }
+}
