@@ -94,16 +94,16 @@ namespace Dialogue.Tests
             Assert.Equal("intro", this.Scene.Manager.GetLastVisitedStoryPoint());
             var saved = this.Scene.Ink.GetCurrentStoryStateJson();
             this.Scene.Command("");
-            this.Scene.Command("");
-            Assert.Equal("Third", this.Shown("Sentence"));
-            Assert.Equal("next", this.Scene.Manager.GetLastVisitedStoryPoint());
             this.Scene.Ink.LoadJsonStoryState(saved);
             this.Scene.Command("");
             Assert.Equal("Second", this.Shown("Sentence"));
             this.Scene.Manager.MoveToPointInStory("next");
-            this.Scene.Ink.LoadJsonStoryState(this.Scene.Ink.StoryOnLastKnot);
             this.Scene.Command("");
             Assert.Equal("Third", this.Shown("Sentence"));
+            Assert.Equal("next", this.Scene.Manager.GetLastVisitedStoryPoint());
+            Assert.False(this.Scene.Ink.IsLineAvailable());
+            this.Scene.Ink.LoadJsonStoryState(this.Scene.Ink.StoryOnLastKnot);
+            Assert.True(this.Scene.Ink.IsLineAvailable());
         }
 
         [Fact]
