@@ -33,6 +33,8 @@ namespace UnityEngine
         private bool _awoken, _live;
         internal CancellationTokenSource destroyCancellation;
 
+        internal bool IsLive => this._live;
+
         internal void SetLive(bool live)
         {
             if (live == this._live || this.destroyed) return;

@@ -23,7 +23,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.time += Time.deltaTime;
-            foreach (var behaviour in MonoBehaviour.Live.ToArray().Where(e => MonoBehaviour.Live.Contains(e))) behaviour.Call("Update");
+            foreach (var behaviour in MonoBehaviour.Live.ToArray().Where(e => e.IsLive)) behaviour.Call("Update");
             var waiting = _nextFrame;
             _nextFrame = new List<Action>();
             waiting.ForEach(resume => resume());

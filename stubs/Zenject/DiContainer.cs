@@ -1,4 +1,4 @@
-// Stand-in for Zenject: field, property and method injection from a small container, and a scene context.
+// Stand-in for Zenject: field and method injection from a small container, and a scene context.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace Zenject
 {
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property | AttributeTargets.Method)]
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Method)]
     public class InjectAttribute : Attribute
     {
         public object Id { get; set; }
@@ -65,8 +65,6 @@ namespace Zenject
             {
                 foreach (var field in type.GetFields(Members))
                     if (field.GetCustomAttribute<InjectAttribute>() is InjectAttribute inject) field.SetValue(target, this.Resolve(field.FieldType, inject.Id));
-                foreach (var property in type.GetProperties(Members))
-                    if (property.GetCustomAttribute<InjectAttribute>() is InjectAttribute inject) property.SetValue(target, this.Resolve(property.PropertyType, inject.Id));
                 foreach (var method in type.GetMethods(Members).Where(e => e.IsDefined(typeof(InjectAttribute))))
                     method.Invoke(target, method.GetParameters().Select(e => this.Resolve(e.ParameterType, null)).ToArray());
             }

@@ -1,4 +1,4 @@
-// Stand-in for Zenject: field, property and method injection from a small container, and a scene context.
+// Stand-in for Zenject: field and method injection from a small container, and a scene context.
 using System;
 using System.Collections.Generic;
 using System.Linq;
