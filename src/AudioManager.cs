@@ -46,7 +46,8 @@ namespace Architecture
 		{
 			var sources = this._sfxSources.Where(e => e.clip.name == sfxName).ToList();
 			this._sfxSources.RemoveAll(sources.Contains);
-			foreach (var source in sources) await this.FadeAsync(source, 0f, durationMs);
+			var fades = sources.Select(e => this.FadeAsync(e, 0f, durationMs)).ToList();
+			foreach (var fade in fades) await fade;
 		}
 
 		/// <summary>
