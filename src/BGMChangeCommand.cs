@@ -32,17 +32,18 @@ namespace Dialogue
         }
         protected override async UniTask<bool> ExecuteInternal()
         {
+            if (_audioManager.CurrentBGM!=null) 
+            {
+                // Keeps the old name and loop flag if the current track has no audio source.
+                _prevBgmName  = _audioManager.CurrentBGM.GetAudioSource()?.clip.name ?? _prevBgmName;
+                _prevPlayLoop = _audioManager.CurrentBGM.GetAudioSource()?.loop ?? _prevPlayLoop;
+            }
             if (_bgmMode == ChangeBGMMode.Stop)
             {
                 _audioManager.StopBGM(_transitionDurationMs);
             }
             else
             {
-                if (_audioManager.CurrentBGM!=null) 
-                {
-                    // Keeps the old loop flag if the current track has no audio source.
-                    _prevPlayLoop = _audioManager.CurrentBGM.GetAudioSource()?.loop ?? _prevPlayLoop;
-                }
                 _audioManager.PlayBGM(_bgmName, _playLoop, _transitionDurationMs);
             }
 

@@ -17,6 +17,7 @@ namespace Dialogue
         private ICharacterManager _characterManager;
 
         private ICharacter _prevSpeaker;
+        private ICharacter _prevLastSpeaker;
         private IChat _prevChat;
 
         public Command Supply(IChat chat, ICharacter newSpeaker)
@@ -43,6 +44,7 @@ namespace Dialogue
 
             _prevSpeaker = _basedDialogueManager.CurrentSpeaker;
             _prevChat = _basedDialogueManager.GetLastUsedChatPlace();
+            _prevLastSpeaker = _basedDialogueManager.LastSpeaker;
             // The outgoing speaker becomes LastSpeaker before CurrentSpeaker is replaced.
             _basedDialogueManager.LastSpeaker = _basedDialogueManager.CurrentSpeaker;
             _basedDialogueManager.CurrentSpeaker = NewSpeaker;
@@ -60,6 +62,7 @@ namespace Dialogue
                 return;
             }
 
+            _basedDialogueManager.LastSpeaker = _prevLastSpeaker;
             // With no speaker before this one, undo makes the new speaker exit instead of
             // restoring a name.
             if (_prevSpeaker == null)
@@ -68,6 +71,7 @@ namespace Dialogue
                 return;
             }
 
+            _basedDialogueManager.CurrentSpeaker = _prevSpeaker;
             _prevChat.PushSpeaker(_prevSpeaker);
         }
     }

@@ -1,3 +1,4 @@
+using Commands;
 using Questing;
 using UnityEngine;
 using Xunit;
@@ -51,6 +52,12 @@ namespace Dialogue.Tests
         {
             this.Play(">>> BGM -i theme -m play -d 0\nOne\n>>> BGM -i theme -m pause\nTwo\n");
             Assert.Equal("theme", this.Scene.Audio.CurrentBGM.GetAudioSource().clip.name);
+            Command.Create<BGMChangeCommand>().Supply("rain", ChangeBGMMode.Play, 0, false).Execute(true);
+            Command.Create<BGMChangeCommand>().Supply(null, ChangeBGMMode.Stop, 0, false).Execute(true);
+            this.Scene.Command("u");
+            Assert.Equal("rain", this.Shown("Music").Split(' ')[0]);
+            this.Scene.Command("u");
+            Assert.Equal("theme", this.Shown("Music").Split(' ')[0]);
             this.Scene.Command("");
             Assert.Null(this.Scene.Audio.CurrentBGM);
             Assert.Equal("-", this.Shown("Music").Split(' ')[0]);

@@ -121,12 +121,14 @@ namespace Dialogue.Tests
         [Fact]
         public void UndoRestoresPreviousSentenceAndSpeaker()
         {
-            this.Play("Alice\nOne\nBob\nTwo\n");
+            this.Play("Alice\nOne\nBob\nTwo\nBob\nThree\n");
             this.Scene.Command("");
             this.Scene.Command("u");
             Assert.Equal("<color=#FF6666FF>One</color>", this.Shown("Sentence"));
             this.Scene.Command("u");
             Assert.Equal("Alice", this.Shown("Name"));
+            this.Scene.Command("");
+            Assert.Equal("Bob", this.Shown("Name"));
             this.Scene.Dispose();
             this.Play("Alice\nOne\n");
             this.Scene.Command("u");
