@@ -198,7 +198,7 @@ namespace Dialogue
 		/// Returns null when no active chat has this name. Name matching is exact and
 		/// case-sensitive.
 		/// </summary>
-		public IChat GetActiveActiveChatPlacesByName(string name) => _activeChatPlaces.FirstOrDefault(e => e.GetActiveChatPlaceName().Equals(name));
+		public IChat GetActiveChatPlaceByName(string name) => _activeChatPlaces.FirstOrDefault(e => e.GetActiveChatPlaceName().Equals(name));
 		
 		/// <summary>
 		/// Lazily falls back to the injected default name and caches the result. A null result is
@@ -206,20 +206,20 @@ namespace Dialogue
 		/// </summary>
 		public          IChat GetLastUsedChatPlace()
 		{
-			return _lastUsedChatPlace ?? (_lastUsedChatPlace = this.GetActiveActiveChatPlacesByName(this.DefaultLastUsedChatPlaceName));
+			return _lastUsedChatPlace ?? (_lastUsedChatPlace = this.GetActiveChatPlaceByName(this.DefaultLastUsedChatPlaceName));
 		}
 
-		public void AddActiveChatPlace(IChat backgroundPlace)
+		public void AddActiveChatPlace(IChat chatPlace)
 		{
-			if (!_activeChatPlaces.Contains(backgroundPlace)) _activeChatPlaces.Add(backgroundPlace);
+			if (!_activeChatPlaces.Contains(chatPlace)) _activeChatPlaces.Add(chatPlace);
 		}
 		
-		public void RemoveActiveChatPlace(IChat backgroundPlace)
+		public void RemoveActiveChatPlace(IChat chatPlace)
 		{
-			_activeChatPlaces.Remove(backgroundPlace);
+			_activeChatPlaces.Remove(chatPlace);
 			// Drops the cached chat so the next GetLastUsedChatPlace does not return a removed
 			// chat.
-			if (_lastUsedChatPlace == backgroundPlace) _lastUsedChatPlace = null;
+			if (_lastUsedChatPlace == chatPlace) _lastUsedChatPlace = null;
 		}
 	}
 }

@@ -45,10 +45,10 @@ namespace Dialogue
         /// <summary>
         /// Looks up an active chat place by its name.
         /// </summary>
-        IChat GetActiveActiveChatPlacesByName(string name);
+        IChat GetActiveChatPlaceByName(string name);
         IChat GetLastUsedChatPlace();
-        void AddActiveChatPlace(IChat backgroundPlace);
-        void RemoveActiveChatPlace(IChat backgroundPlace);
+        void AddActiveChatPlace(IChat chatPlace);
+        void RemoveActiveChatPlace(IChat chatPlace);
 
     }
 }

@@ -79,11 +79,11 @@ namespace Dialogue.Tests
         {
             this.Play("Hello\n");
             var manager = this.Scene.Manager;
-            Assert.Same(this.Scene.Chat, manager.GetActiveActiveChatPlacesByName(Scene.ChatPlaceName));
+            Assert.Same(this.Scene.Chat, manager.GetActiveChatPlaceByName(Scene.ChatPlaceName));
             Assert.Same(this.Scene.Chat, manager.GetLastUsedChatPlace());
             Object.Destroy(this.Scene.Chat.gameObject);
             this.Scene.RunFrames();
-            Assert.Null(manager.GetActiveActiveChatPlacesByName(Scene.ChatPlaceName));
+            Assert.Null(manager.GetActiveChatPlaceByName(Scene.ChatPlaceName));
             Assert.Null(manager.GetLastUsedChatPlace());
         }
 
