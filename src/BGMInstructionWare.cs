@@ -17,7 +17,7 @@ namespace Dialogue
             var verb = typeVerb as BGMVerbOption;
             // Only "PLAY" (any case) plays; every other mode value maps to the second mode.
             ChangeBGMMode mode = (ChangeBGMMode)(verb.Mode.EqualsEx("PLAY") ? 0 : 1);
-            Command.Create<BGMChangeCommand>().Supply(verb.Id, mode, verb.TranstitionDurationMS, verb.loop).Execute();
+            Command.Create<BGMChangeCommand>().Supply(verb.Id, mode, verb.TransitionDurationMs, verb.loop).Execute();
         }
 
         public BGMInstructionWare(CommandManager commandManager) : base(commandManager)

@@ -12,6 +12,6 @@ namespace Dialogue
         /// <summary>
         /// Duration in milliseconds; the default of 1000 is one second.
         /// </summary>
-        [Option('d', "transitionDurationMs", Default = 1000, Required = false)] public int TranstitionDurationMS { get; set; }
+        [Option('d', "transitionDurationMs", Default = 1000, Required = false)] public int TransitionDurationMs { get; set; }
     }
 }

@@ -133,11 +133,11 @@ namespace Dialogue
 		/// </summary>
 		protected virtual void LineLoopIfAllowed()
 		{
-			int lineDeepLimit = 0;
+			int lineDepth = 0;
 			do
 			{
-				lineDeepLimit++;
-				if (lineDeepLimit > 50) throw new LockRecursionException($"VN Line loop queue: {CurrentLine}");
+				lineDepth++;
+				if (lineDepth > 50) throw new LockRecursionException($"VN Line loop queue: {CurrentLine}");
 
 				// Cleared before the blocker check, so a request made while blocked is dropped and
 				// not retried.

@@ -12,7 +12,7 @@ namespace Dialogue
     {
         [SerializeField] public TextMeshProUGUI keyTMP;
         public Transform panel;
-        public UnityAction uac;
+        public UnityAction choiceAction;
         /// <summary>
         /// Shared by all buttons, so changing it affects every entry animation.
         /// </summary>
@@ -27,8 +27,8 @@ namespace Dialogue
             _tween = panel.DOLocalMove(new Vector2(0f, 0f), .4f, false).SetDelay(ChoiceButtonUI.entryDelay).SetLink(gameObject);
         }
         
-        public void SetChoiceAction(UnityAction ua) => uac = ua;
-        public void TriggerChoice()                 => uac?.Invoke();
+        public void SetChoiceAction(UnityAction action) => choiceAction = action;
+        public void TriggerChoice()                     => choiceAction?.Invoke();
 
         private void OnDestroy()
         {

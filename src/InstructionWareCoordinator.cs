@@ -87,9 +87,9 @@ namespace Dialogue
             );
         }
 
-        private void Error(IEnumerable<Error> obj, string tag)
+        private void Error(IEnumerable<Error> errors, string tag)
         {
-            obj.ToList().ForEach(err =>
+            errors.ToList().ForEach(err =>
             {
                 Debug.LogWarning("Error parse: " + tag + " with error: " + err.Tag);
             });

@@ -32,9 +32,9 @@ namespace Dialogue
 			_viewMono.StateChanged += ViewStateChanged;
 		}
 
-		private void ViewStateChanged(ViewState? arg1, ViewState arg2)
+		private void ViewStateChanged(ViewState? previousState, ViewState newState)
 		{
-			if (arg2 == ViewState.Opened) ScrollEndAsync().Forget();
+			if (newState == ViewState.Opened) ScrollEndAsync().Forget();
 		}
 
 		protected virtual void OnDisable()

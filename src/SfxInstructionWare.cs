@@ -21,15 +21,15 @@ namespace Dialogue
         {
             var verb = typeVerb as SFXVerbOption;
             // Unknown mode strings fall back to Stop.
-            var mode = Getmode(verb.Mode.ToUpperInvariant());
+            var mode = GetMode(verb.Mode.ToUpperInvariant());
 
             Command.Create<ChangeSFXCommand>().Supply(verb.Id, mode, verb.Loop).Execute();
         }
 
-        private ChangeSFXType Getmode(string s)
+        private ChangeSFXType GetMode(string mode)
         {
-            s = s.ToUpperInvariant();
-            switch (s)
+            mode = mode.ToUpperInvariant();
+            switch (mode)
             {
                 case "PLAY":
                     return ChangeSFXType.Play;
