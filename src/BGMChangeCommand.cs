@@ -30,7 +30,7 @@ namespace Dialogue
             this._transitionDurationMs = transitionDurationMs;
             return this;
         }
-        protected override async UniTask<bool> ExecuteInternal()
+        protected override UniTask<bool> ExecuteInternal()
         {
             if (_audioManager.CurrentBGM!=null) 
             {
@@ -48,7 +48,7 @@ namespace Dialogue
             }
 
             // The command is always reported as succeeded.
-            return await UniTask.FromResult(true);
+            return UniTask.FromResult(true);
         }
 
         protected override void UndoInternal()

@@ -15,8 +15,8 @@ namespace Dialogue
         public override void Run(object typeVerb, string tag)
         {
             var verb = typeVerb as BGMVerbOption;
-            // Only "PLAY" (any case) plays; every other mode value maps to the second mode.
-            ChangeBGMMode mode = (ChangeBGMMode)(verb.Mode.EqualsEx("PLAY") ? 0 : 1);
+            // Only "PLAY" (any case) plays; every other mode value stops.
+            ChangeBGMMode mode = verb.Mode.EqualsEx("PLAY") ? ChangeBGMMode.Play : ChangeBGMMode.Stop;
             Command.Create<BGMChangeCommand>().Supply(verb.Id, mode, verb.TransitionDurationMs, verb.loop).Execute();
         }
 

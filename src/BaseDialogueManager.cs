@@ -72,13 +72,11 @@ namespace Dialogue
 		{
 			ContinueBlocker       = new StringModVal();
 
-            var collectionDM = new DMPassivesCollection()
+            DmPassives = new DMPassivesCollection()
 			{
 				new SkipModeDmPassive(this),
 				new AutoModeDmPassive(this),
 			};
-			
-			DmPassives = collectionDM;
 			
 			LastSpeaker           = null;
 			CurrentSpeaker        = null;

@@ -54,16 +54,14 @@ namespace Dialogue
             // by the current speaker.
             if (processingLine.StartsWith("^"))
             {
-                var fixedLine = processingLine;
-                fixedLine = fixedLine.Substring(1, fixedLine.Length - 1);
-                dialogueSentence = new ThoughtsDialogueSentence(fixedLine, BasedDialogueManager.CurrentSpeaker);
+                dialogueSentence = new ThoughtsDialogueSentence(processingLine.Substring(1), BasedDialogueManager.CurrentSpeaker);
             }
             else if (processingLine.StartsWith("%"))
             {
                 // A leading "%" switches to the character resolved as "Narrator" before the
                 // sentence is built, so CurrentSpeaker is expected to be the narrator when the
                 // sentence is created.
-                processingLine = processingLine.Substring(1, processingLine.Length - 1);
+                processingLine = processingLine.Substring(1);
                 var narrator = _characterManager.GetCharacterDefinedInGameByIdOrNameOrAlias("Narrator");
                 Command.Create<SpeakerChangeCommand>()
                     .Supply(

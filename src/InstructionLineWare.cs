@@ -20,9 +20,8 @@ namespace Dialogue
 
         public override void Execute()
         {
-            var rawInstruction = BasedDialogueManager.CurrentLine;
             // Every ">>>" in the line is removed, not only the leading one.
-            rawInstruction = rawInstruction.Replace(">>>", "").Trim();
+            var rawInstruction = BasedDialogueManager.CurrentLine.Replace(">>>", "").Trim();
             if (Debug.isDebugBuild) Debug.Log("instruction is: " + rawInstruction);
             BasedDialogueManager.InstructionWareCoordinator.ExecuteByTag(rawInstruction);
             BasedDialogueManager.ContinueImmediate();

@@ -10,10 +10,7 @@ namespace Dialogue
         /// </summary>
         public override string GetInitialText()
         {
-            var refrerncedInitialDialogueText = InitialDialogueText;
-            refrerncedInitialDialogueText = refrerncedInitialDialogueText.Substring(1);
-            refrerncedInitialDialogueText = "[" + refrerncedInitialDialogueText + "]";
-            return refrerncedInitialDialogueText;
+            return "[" + InitialDialogueText.Substring(1) + "]";
         }
 
         public ObsoleteDialogueSentence(string initialDialogueTextLine, ICharacter initialSpeakerSource) : base(

@@ -79,11 +79,10 @@ namespace Dialogue
             var splitCollection = new SplitCollection();
             foreach (var s in split)
             {
-                var splitting = new Split()
+                splitCollection.Splits.Add(new Split()
                 {
                     text = s,
-                };
-                splitCollection.Splits.Add(splitting);
+                });
             }
 
             return splitCollection;

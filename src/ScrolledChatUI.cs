@@ -145,8 +145,7 @@ namespace Dialogue
 
 		private void RemoveMessageExcess()
 		{
-			int initRemoveCount = (content.transform.childCount - messageLimit);
-			initRemoveCount = initRemoveCount + 1;
+			int initRemoveCount = content.transform.childCount - messageLimit + 1;
 			for (int i = 0; i < initRemoveCount; i++)
 			{
 				Destroy(content.transform.GetChild(i).gameObject);

@@ -21,7 +21,7 @@ namespace Dialogue
         {
             var verb = typeVerb as SFXVerbOption;
             // Unknown mode strings fall back to Stop.
-            var mode = GetMode(verb.Mode.ToUpperInvariant());
+            var mode = GetMode(verb.Mode);
 
             Command.Create<ChangeSFXCommand>().Supply(verb.Id, mode, verb.Loop).Execute();
         }
